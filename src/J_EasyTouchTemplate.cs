@@ -1,0 +1,9 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// An empty component with no fields or behaviour.
+/// </summary>
+[Serializable]
+public class J_EasyTouchTemplate : MonoBehaviour {
+}

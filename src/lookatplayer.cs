@@ -1,0 +1,15 @@
+using UnityEngine;
+
+[System.Serializable]
+public class lookatplayer : MonoBehaviour
+{
+	
+	void Start () 
+	{
+		
+	}
+	
+	void Update () 
+	{
+	}
+}
