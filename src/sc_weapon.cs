@@ -97,8 +97,8 @@ public class sc_weapon : MonoBehaviour {
 						new_anim_damage_num = default(int);
 						if ((Mathf.Abs(control_dist.y) > 90)) new_anim_damage_num = 3; else new_anim_damage_num = (int)weapon[0].anim[attack_index].anim_damage_num;
 						AudioSource.PlayClipAtPoint((AudioClip)weapon[0].sound_attack_low[UnityEngine.Random.Range(0, weapon[0].sound_attack_low.Count)], ((Component)this).transform.position, 0.5f);
-						// Damage receives attack_index, not new_anim_damage_num.
-						StartCoroutine(((sc_man)hit_man.GetComponent(typeof(sc_man))).Damage(weapon[0].power, ((Component)this).transform.TransformDirection(Vector3.forward), 1000, attack_index));
+						// Damage receives the reaction worked out above, which also sets the damage.
+						StartCoroutine(((sc_man)hit_man.GetComponent(typeof(sc_man))).Damage(weapon[0].power, ((Component)this).transform.TransformDirection(Vector3.forward), 1000, new_anim_damage_num));
 						
 						attack_impuls = false;
 					}
