@@ -284,7 +284,7 @@ namespace UnityEngine
 	}
 
 	/// <summary>Legacy animation: a playing state's time grows each frame by deltaTime times its
-	/// speed; a Once state stops at its length, the others loop.</summary>
+	/// speed; a Loop state loops, the others stop at their length (Default plays once, as in Unity).</summary>
 	public class Animation : Behaviour
 	{
 		internal readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
@@ -307,7 +307,7 @@ namespace UnityEngine
 				if (!s.enabled) continue;
 				s.time += Time.deltaTime * s.speed;
 				if (s.time < s.length) continue;
-				if (s.wrapMode == WrapMode.Once) (s.enabled, s.time) = (false, 0);
+				if (s.wrapMode != WrapMode.Loop) (s.enabled, s.time) = (false, 0);
 				else if (s.length > 0) s.time %= s.length;
 			}
 		}
