@@ -142,9 +142,9 @@ public class sc_bot : MonoBehaviour
 		float distance = default(float);
 		Transform unit_transform = null;
 		Transform nearest = null;
-		// Fall back to the object named Player if no nearer living opponent lies within 1000
-		// units.
-		nearest = GameObject.Find("Player").transform;
+		// Fall back to the object named Player, if there is one, when no nearer living opponent
+		// lies within 1000 units.
+		if ((bool)GameObject.Find("Player")) nearest = GameObject.Find("Player").transform;
 		for (int i = 0; i < game_script.unit.Count; i++)
 		{
 			unit_transform = game_script.unit[i];

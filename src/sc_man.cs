@@ -264,6 +264,7 @@ public class sc_man : MonoBehaviour
 	public void DamageMove (  int _anim_num  )
 	{
 		weapon_script.attack = false;
+		weapon_script.attack_impuls = false;
 		damage = true;
 		can_doing = false;
 		damage_anim_num = _anim_num;

@@ -54,8 +54,8 @@ public class sc_weapon : MonoBehaviour {
 		{
 			if (attack)
 			{
-				// The attack ends as soon as its animation clip stops playing.
-				if (!((Component)man_script.body).animation[weapon[0].anim[attack_anim_num].anim_name].enabled) attack = false;
+				// The attack, and its hit impulse, end as soon as its animation clip stops playing.
+				if (!((Component)man_script.body).animation[weapon[0].anim[attack_anim_num].anim_name].enabled) { attack = false; attack_impuls = false; }
 
 
 				// The blade is live only between key_0 and key_1 seconds of the clip; for example

@@ -227,6 +227,13 @@ public class RoundTests
 		Host.Run("frames 20\ntouch 830 70 1\nframes 1");
 		Assert.True(Man("Enemy 1").body.animation["Defence_0_an"].enabled);
 		Assert.False(Host.Get<sc_weapon>("Enemy 1").attack);
+		Host.Run("touch 950 70 1\nframes 30");
+		Assert.False(Man("Enemy 1").body.animation["Defence_0_an"].enabled);
+		Host.Fight();
+		Host.Get<sc_weapon>("Enemy 1").Attack(0, 2);
+		Host.Run("frames 2\ntouch 950 190 1\nframes 14");
+		Assert.Equal(90, Player_Health.playerhealth);
+		Assert.False(Host.Get<sc_weapon>("Player").attack_impuls);
 	}
 
 	[Fact]

@@ -68,6 +68,11 @@ public class RuleTests
 		rival.health = 0;
 		Host.Run("frames 30");
 		Assert.Equal("Player", bot.tempenemy.name);
+		Host.Load(1);
+		GameObject.Find("Player").SetActive(false);
+		Host.Get<sc_man>("Enemy 2").team = 1;
+		Host.Run("frames 31");
+		Assert.Equal("Enemy 2", Host.Get<sc_bot>("Enemy 1").tempenemy.name);
 	}
 
 	[Fact]
