@@ -144,7 +144,8 @@ public class sc_bot : MonoBehaviour
 		Transform nearest = null;
 		// Fall back to the object named Player, if there is one, when no nearer living opponent
 		// lies within 1000 units.
-		if ((bool)GameObject.Find("Player")) nearest = GameObject.Find("Player").transform;
+		GameObject player = GameObject.Find("Player");
+		if ((bool)player) nearest = player.transform;
 		for (int i = 0; i < game_script.unit.Count; i++)
 		{
 			unit_transform = game_script.unit[i];
