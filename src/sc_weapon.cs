@@ -31,9 +31,9 @@ public class sc_weapon : MonoBehaviour {
 	
 	public void Start () {
 		game_info = GameObject.Find("GameInfo").transform;
-		weapon_info_script = (sc_weapon_info)((Component)game_info).GetComponent(typeof(sc_weapon_info));
+		weapon_info_script = (sc_weapon_info)game_info.GetComponent(typeof(sc_weapon_info));
 
-		man_script = (sc_man)((Component)((Component)this).transform).GetComponent(typeof(sc_man));
+		man_script = (sc_man)GetComponent(typeof(sc_man));
 
 		// Deferred with Invoke so sc_weapon_info.Start, which builds the weapon and shield tables,
 		// has run before WeaponGive reads them.
@@ -50,27 +50,27 @@ public class sc_weapon : MonoBehaviour {
 	public void Update () {
 
 		// The whole frame update runs only on objects that also carry a CharacterController.
-		if ((bool)((Component)this).GetComponent(typeof(CharacterController)))
+		if (GetComponent(typeof(CharacterController)))
 		{
 			if (attack)
 			{
 				// The attack, and its hit impulse, end as soon as its animation clip stops playing.
-				if (!((Component)man_script.body).animation[weapon[0].anim[attack_anim_num].anim_name].enabled) { attack = false; attack_impuls = false; }
+				if (!man_script.body.animation[weapon[0].anim[attack_anim_num].anim_name].enabled) { attack = false; attack_impuls = false; }
 
 
 				// The blade is live only between key_0 and key_1 seconds of the clip; for example
 				// Attack_1_an is live from 1.0 to 1.6.
-				if ((((Component)man_script.body).animation[weapon[0].anim[attack_anim_num].anim_name].time > weapon[0].anim[attack_anim_num].key_0) && (((Component)man_script.body).animation[weapon[0].anim[attack_anim_num].anim_name].time < weapon[0].anim[attack_anim_num].key_1)) attack_active = true; else attack_active = false;
+				if (man_script.body.animation[weapon[0].anim[attack_anim_num].anim_name].time > weapon[0].anim[attack_anim_num].key_0 && man_script.body.animation[weapon[0].anim[attack_anim_num].anim_name].time < weapon[0].anim[attack_anim_num].key_1) attack_active = true; else attack_active = false;
 				// Past key_1 the swing can no longer land, so its single hit impulse is used up.
-				if ((((Component)man_script.body).animation[weapon[0].anim[attack_anim_num].anim_name].time > weapon[0].anim[attack_anim_num].key_1) && attack_impuls) attack_impuls = false;
+				if (man_script.body.animation[weapon[0].anim[attack_anim_num].anim_name].time > weapon[0].anim[attack_anim_num].key_1 && attack_impuls) attack_impuls = false;
 				if (attack_active)
 				{
 					// A shield contact plays a block sound and uses up the swing's impulse, so the
 					// same swing cannot also damage a fighter.
-					if ((hit_shield && attack_impuls) && !ignore_shield)
+					if (hit_shield && attack_impuls && !ignore_shield)
 					{
 
-						AudioSource.PlayClipAtPoint((AudioClip)weapon[0].sound_hit_shield[UnityEngine.Random.Range(0, weapon[0].sound_hit_shield.Count)], ((Component)this).transform.position, 0.5f);
+						AudioSource.PlayClipAtPoint(weapon[0].sound_hit_shield[UnityEngine.Random.Range(0, weapon[0].sound_hit_shield.Count)], transform.position, 0.5f);
 						int random_shield = UnityEngine.Random.Range(0, 100);
 						// Range(0, 100) is always below 100, so this branch is always taken and
 						// ignore_shield stays false.
@@ -84,21 +84,20 @@ public class sc_weapon : MonoBehaviour {
 					
 					// Each swing lands at most one hit, and only on a target whose health is above
 					// zero.
-					if (((hit_sword && attack_impuls) && ((sc_man)hit_man.GetComponent(typeof(sc_man))).health > 0))
+					if (hit_sword && attack_impuls && ((sc_man)hit_man.GetComponent(typeof(sc_man))).health > 0)
 					{
 						Vector3 _hit_man_rot = hit_man.eulerAngles;
-						Vector3 vector3_0 = Quaternion.LookRotation(((Component)this).transform.position - hit_man.position).eulerAngles;
+						Vector3 _to_attacker_rot = Quaternion.LookRotation(transform.position - hit_man.position).eulerAngles;
 						// Gives the angle between the target's facing and the direction to the
 						// attacker, wrapped to about ±180; above 90 means the hit comes from
 						// behind.
-						Vector3 control_dist = Angle180(vector3_0 - _hit_man_rot);
+						Vector3 angle_diff = Angle180(_to_attacker_rot - _hit_man_rot);
 
 						int new_anim_damage_num;
-						new_anim_damage_num = default(int);
-						if ((Mathf.Abs(control_dist.y) > 90)) new_anim_damage_num = 3; else new_anim_damage_num = (int)weapon[0].anim[attack_index].anim_damage_num;
-						AudioSource.PlayClipAtPoint((AudioClip)weapon[0].sound_attack_low[UnityEngine.Random.Range(0, weapon[0].sound_attack_low.Count)], ((Component)this).transform.position, 0.5f);
+						if (Mathf.Abs(angle_diff.y) > 90) new_anim_damage_num = 3; else new_anim_damage_num = weapon[0].anim[attack_index].anim_damage_num;
+						AudioSource.PlayClipAtPoint(weapon[0].sound_attack_low[UnityEngine.Random.Range(0, weapon[0].sound_attack_low.Count)], transform.position, 0.5f);
 						// Damage receives the reaction worked out above, which also sets the damage.
-						StartCoroutine(((sc_man)hit_man.GetComponent(typeof(sc_man))).Damage(weapon[0].power, ((Component)this).transform.TransformDirection(Vector3.forward), 1000, new_anim_damage_num));
+						StartCoroutine(((sc_man)hit_man.GetComponent(typeof(sc_man))).Damage(weapon[0].power, transform.TransformDirection(Vector3.forward), 1000, new_anim_damage_num));
 						
 						attack_impuls = false;
 					}
@@ -129,7 +128,7 @@ public class sc_weapon : MonoBehaviour {
 	/// do not change the attack used.
 	/// </summary>
 	public void WeaponGive (int index) {
-		AudioSource.PlayClipAtPoint(sound_give_weapon, ((Component)this).transform.position, 0.5f);
+		AudioSource.PlayClipAtPoint(sound_give_weapon, transform.position, 0.5f);
 
 		ClassWeapon _weapon = new ClassWeapon();
 		_weapon.prefab = weapon_info_script.weapon[index].prefab;
@@ -154,10 +153,10 @@ public class sc_weapon : MonoBehaviour {
 
 		ClassShield _shield = new ClassShield();
 		_shield.prefab = weapon_info_script.shield[index].prefab;
-		Transform weapon_instance = (Transform)Instantiate(_shield.prefab, shield_ob.position, shield_ob.rotation);
-		weapon_instance.parent = shield_ob;
+		Transform shield_instance = (Transform)Instantiate(_shield.prefab, shield_ob.position, shield_ob.rotation);
+		shield_instance.parent = shield_ob;
 		_shield.num = index;
-		_shield._transform = weapon_instance;
+		_shield._transform = shield_instance;
 		_shield.defence = weapon_info_script.shield[index].defence;
 
 		shield = _shield;
@@ -173,7 +172,7 @@ public class sc_weapon : MonoBehaviour {
 		attack_anim_num = UnityEngine.Random.Range(min, max);
 		attack_index = attack_anim_num;
 		man_script.AddMixing(weapon[0].anim[attack_anim_num].anim_name, man_script.bip_spine);
-		AudioSource.PlayClipAtPoint((AudioClip)sound_attack[(int)UnityEngine.Random.Range(0, ((Array)sound_attack).Length)], ((Component)this).transform.position, 0.5f);
+		AudioSource.PlayClipAtPoint(sound_attack[UnityEngine.Random.Range(0, sound_attack.Length)], transform.position, 0.5f);
 		// Arms one hit impulse for this swing and clears the shield bypass from the previous one.
 		attack_impuls = true;
 		ignore_shield = false;
@@ -191,12 +190,12 @@ public class sc_weapon : MonoBehaviour {
 		float _rot_x = _rot.x;
 		float _rot_y = _rot.y;
 		float _rot_z = _rot.z;
-		if (!(_rot_x <= 180))  _rot_x-= 360 ;
-		if (!(_rot_y <= 180))  _rot_y-= 360 ;
-		if (!(_rot_z <= 180))  _rot_z-= 360 ;
-		if (!(_rot_x >= -180)) _rot_x += 360;
-		if (!(_rot_y >= -180)) _rot_y += 360;
-		if (!(_rot_z >= -180)) _rot_z += 360;
+		if (_rot_x > 180) _rot_x -= 360;
+		if (_rot_y > 180) _rot_y -= 360;
+		if (_rot_z > 180) _rot_z -= 360;
+		if (_rot_x < -180) _rot_x += 360;
+		if (_rot_y < -180) _rot_y += 360;
+		if (_rot_z < -180) _rot_z += 360;
 		return new Vector3(_rot_x, _rot_y, _rot_z);
 	}
 	
