@@ -9,18 +9,18 @@ public class sc_sword : MonoBehaviour {
 	/// wielder's own root are skipped.
 	/// </summary>
 	public void OnTriggerStay (Collider collision) {
-		if (collision.transform != base.transform.root)
+		if (collision.transform != transform.root)
 		{
-			if (((collision.transform.tag == "man")))
+			if (collision.transform.tag == "man")
 			{
-				((sc_weapon)((Component)base.transform.root).GetComponent(typeof(sc_weapon))).hit_sword = true;
-				((sc_weapon)((Component)base.transform.root).GetComponent(typeof(sc_weapon))).hit_man = collision.transform;
+				((sc_weapon)transform.root.GetComponent(typeof(sc_weapon))).hit_sword = true;
+				((sc_weapon)transform.root.GetComponent(typeof(sc_weapon))).hit_man = collision.transform;
 			}
 			// Shield contacts also require a different root, so the wielder's own shield never
 			// counts as a block.
-			if (((collision.transform.tag == "shield")) && collision.transform.root != base.transform.root)
+			if (collision.transform.tag == "shield" && collision.transform.root != transform.root)
 			{
-				((sc_weapon)((Component)base.transform.root).GetComponent(typeof(sc_weapon))).hit_shield = true;
+				((sc_weapon)transform.root.GetComponent(typeof(sc_weapon))).hit_shield = true;
 			}
 		}
 	}
@@ -29,15 +29,15 @@ public class sc_sword : MonoBehaviour {
 	/// Clears the flags OnTriggerStay set; hit_man keeps the last target until it is overwritten.
 	/// </summary>
 	public void OnTriggerExit (Collider collision) {
-		if (collision.transform != base.transform.root)
+		if (collision.transform != transform.root)
 		{
-			if (((collision.transform.tag == "man")))
+			if (collision.transform.tag == "man")
 			{
-				((sc_weapon)((Component)base.transform.root).GetComponent(typeof(sc_weapon))).hit_sword = false;
+				((sc_weapon)transform.root.GetComponent(typeof(sc_weapon))).hit_sword = false;
 			}
-			if (((collision.transform.tag == "shield")) && collision.transform.root != base.transform.root)
+			if (collision.transform.tag == "shield" && collision.transform.root != transform.root)
 			{
-				((sc_weapon)((Component)base.transform.root).GetComponent(typeof(sc_weapon))).hit_shield = false;
+				((sc_weapon)transform.root.GetComponent(typeof(sc_weapon))).hit_shield = false;
 			}
 		}
 	}
