@@ -137,12 +137,12 @@ public class sc_man : MonoBehaviour
 	public void Update ()
 	
 	{
-		if ((((GetComponent<CharacterController>() as UnityEngine.Object))!=null))
+		if (GetComponent<CharacterController>() != null)
 		{
 			(GetComponent(typeof (UnityEngine.CharacterController)) as CharacterController).Move(new Vector3(0, -gravity * Time.deltaTime, 0));
 			// A hit ends only when its damage clip has stopped playing. Until then can_doing stays
 			// false.
-			if ((damage && !body.animation[damage_anim[damage_anim_num]].enabled))
+			if (damage && !body.animation[damage_anim[damage_anim_num]].enabled)
 			{
 				can_doing = true;
 				damage = false;
@@ -192,9 +192,9 @@ public class sc_man : MonoBehaviour
 	public void Defence ()
 	{
 		AddMixing("Defence_0_an", bip_spine);
-		// Defence never restarts from the beginning: its time is kept at least at half the clip
-		// length.
-		if (!(body.animation["Defence_0_an"].time < body.animation["Defence_0_an"].length / 2)) body.animation["Defence_0_an"].time = body.animation["Defence_0_an"].length / 2;
+		// While Defence is called the clip holds at its middle: once its time reaches half the
+		// clip length it is kept there.
+		if (body.animation["Defence_0_an"].time >= body.animation["Defence_0_an"].length / 2) body.animation["Defence_0_an"].time = body.animation["Defence_0_an"].length / 2;
 	}
 	
 	/// <summary>
@@ -295,12 +295,12 @@ public class sc_man : MonoBehaviour
 		float _rot_z = _rot.z;
 		// Wraps each angle into [-180, 180]; for example, 270 becomes -90. Only one step of 360 is
 		// applied, so inputs must lie within (-540, 540).
-		if (!(_rot_x <= 180)) _rot_x -= 360;
-		if (!(_rot_y <= 180)) _rot_y -= 360;
-		if (!(_rot_z <= 180)) _rot_z -= 360;
-		if (!(_rot_x >= -180)) _rot_x += 360;
-		if (!(_rot_y >= -180)) _rot_y += 360;
-		if (!(_rot_z >= -180)) _rot_z += 360;
+		if (_rot_x > 180) _rot_x -= 360;
+		if (_rot_y > 180) _rot_y -= 360;
+		if (_rot_z > 180) _rot_z -= 360;
+		if (_rot_x < -180) _rot_x += 360;
+		if (_rot_y < -180) _rot_y += 360;
+		if (_rot_z < -180) _rot_z += 360;
 		return new Vector3(_rot_x, _rot_y, _rot_z);
 	}
 	
@@ -309,34 +309,34 @@ public class sc_man : MonoBehaviour
 	/// disabled and the bone bodies become dynamic. false reverses all of it. Disabling this script
 	/// also stops Update.
 	/// </summary>
-	public void Ragdoll (  bool index  )
+	public void Ragdoll (  bool active  )
 	{
-		(GetComponent(typeof (UnityEngine.CharacterController)) as CharacterController).enabled = !index;
-		(body.GetComponent(typeof (UnityEngine.Animation)) as Animation).enabled = !index;
-		(GetComponent(typeof (UnityEngine.Rigidbody)) as Rigidbody).isKinematic = !index;
-		(GetComponent(typeof (sc_man)) as sc_man).enabled = !index;
-		(bip.GetComponent(typeof (UnityEngine.BoxCollider)) as Collider).enabled = index;
-		(BipLThigh.GetComponent(typeof (UnityEngine.CapsuleCollider)) as Collider).enabled = index;
-		(BipRThigh.GetComponent(typeof (UnityEngine.CapsuleCollider)) as Collider).enabled = index;
-		(BipLCalf.GetComponent(typeof (UnityEngine.CapsuleCollider)) as Collider).enabled = index;
-		(BipRCalf.GetComponent(typeof (UnityEngine.CapsuleCollider)) as Collider).enabled = index;
-		(BipSpine2.GetComponent(typeof (UnityEngine.CapsuleCollider)) as Collider).enabled = index;
-		(BipHead.GetComponent(typeof (UnityEngine.CapsuleCollider)) as Collider).enabled = index;
-		(BipLUpperArm.GetComponent(typeof (UnityEngine.CapsuleCollider)) as Collider).enabled = index;
-		(BipRUpperArm.GetComponent(typeof (UnityEngine.CapsuleCollider)) as Collider).enabled = index;
-		(BipLForearm.GetComponent(typeof (UnityEngine.CapsuleCollider)) as Collider).enabled = index;
-		(BipRForearm.GetComponent(typeof (UnityEngine.CapsuleCollider)) as Collider).enabled = index;
-		(bip.GetComponent(typeof (UnityEngine.Rigidbody)) as Rigidbody).isKinematic = !index;
-		(BipLThigh.GetComponent(typeof (UnityEngine.Rigidbody)) as Rigidbody).isKinematic = !index;
-		(BipRThigh.GetComponent(typeof (UnityEngine.Rigidbody)) as Rigidbody).isKinematic = !index;
-		(BipLCalf.GetComponent(typeof (UnityEngine.Rigidbody)) as Rigidbody).isKinematic = !index;
-		(BipRCalf.GetComponent(typeof (UnityEngine.Rigidbody)) as Rigidbody).isKinematic = !index;
-		(BipSpine2.GetComponent(typeof (UnityEngine.Rigidbody)) as Rigidbody).isKinematic = !index;
-		(BipHead.GetComponent(typeof (UnityEngine.Rigidbody)) as Rigidbody).isKinematic = !index;
-		(BipLUpperArm.GetComponent(typeof (UnityEngine.Rigidbody)) as Rigidbody).isKinematic = !index;
-		(BipRUpperArm.GetComponent(typeof (UnityEngine.Rigidbody)) as Rigidbody).isKinematic = !index;
-		(BipLForearm.GetComponent(typeof (UnityEngine.Rigidbody)) as Rigidbody).isKinematic = !index;
-		(BipRForearm.GetComponent(typeof (UnityEngine.Rigidbody)) as Rigidbody).isKinematic = !index;
+		(GetComponent(typeof (UnityEngine.CharacterController)) as CharacterController).enabled = !active;
+		(body.GetComponent(typeof (UnityEngine.Animation)) as Animation).enabled = !active;
+		(GetComponent(typeof (UnityEngine.Rigidbody)) as Rigidbody).isKinematic = !active;
+		(GetComponent(typeof (sc_man)) as sc_man).enabled = !active;
+		(bip.GetComponent(typeof (UnityEngine.BoxCollider)) as Collider).enabled = active;
+		(BipLThigh.GetComponent(typeof (UnityEngine.CapsuleCollider)) as Collider).enabled = active;
+		(BipRThigh.GetComponent(typeof (UnityEngine.CapsuleCollider)) as Collider).enabled = active;
+		(BipLCalf.GetComponent(typeof (UnityEngine.CapsuleCollider)) as Collider).enabled = active;
+		(BipRCalf.GetComponent(typeof (UnityEngine.CapsuleCollider)) as Collider).enabled = active;
+		(BipSpine2.GetComponent(typeof (UnityEngine.CapsuleCollider)) as Collider).enabled = active;
+		(BipHead.GetComponent(typeof (UnityEngine.CapsuleCollider)) as Collider).enabled = active;
+		(BipLUpperArm.GetComponent(typeof (UnityEngine.CapsuleCollider)) as Collider).enabled = active;
+		(BipRUpperArm.GetComponent(typeof (UnityEngine.CapsuleCollider)) as Collider).enabled = active;
+		(BipLForearm.GetComponent(typeof (UnityEngine.CapsuleCollider)) as Collider).enabled = active;
+		(BipRForearm.GetComponent(typeof (UnityEngine.CapsuleCollider)) as Collider).enabled = active;
+		(bip.GetComponent(typeof (UnityEngine.Rigidbody)) as Rigidbody).isKinematic = !active;
+		(BipLThigh.GetComponent(typeof (UnityEngine.Rigidbody)) as Rigidbody).isKinematic = !active;
+		(BipRThigh.GetComponent(typeof (UnityEngine.Rigidbody)) as Rigidbody).isKinematic = !active;
+		(BipLCalf.GetComponent(typeof (UnityEngine.Rigidbody)) as Rigidbody).isKinematic = !active;
+		(BipRCalf.GetComponent(typeof (UnityEngine.Rigidbody)) as Rigidbody).isKinematic = !active;
+		(BipSpine2.GetComponent(typeof (UnityEngine.Rigidbody)) as Rigidbody).isKinematic = !active;
+		(BipHead.GetComponent(typeof (UnityEngine.Rigidbody)) as Rigidbody).isKinematic = !active;
+		(BipLUpperArm.GetComponent(typeof (UnityEngine.Rigidbody)) as Rigidbody).isKinematic = !active;
+		(BipRUpperArm.GetComponent(typeof (UnityEngine.Rigidbody)) as Rigidbody).isKinematic = !active;
+		(BipLForearm.GetComponent(typeof (UnityEngine.Rigidbody)) as Rigidbody).isKinematic = !active;
+		(BipRForearm.GetComponent(typeof (UnityEngine.Rigidbody)) as Rigidbody).isKinematic = !active;
 	}
 	
 	/// <summary>
@@ -367,8 +367,7 @@ public class sc_man : MonoBehaviour
 		BipRUpperArm = BipRClavicle.GetChild(0);
 		BipRForearm = BipRUpperArm.GetChild(0);
 		BipRHand = BipRForearm.GetChild(0);
-		BoxCollider myCollider = null;
-		myCollider = bip.gameObject.AddComponent(typeof (UnityEngine.BoxCollider)) as BoxCollider;
+		BoxCollider myCollider = bip.gameObject.AddComponent(typeof (UnityEngine.BoxCollider)) as BoxCollider;
 		myCollider.center = new Vector3(0f, 0f, 0.1f);
 		myCollider.size = new Vector3(0.11f, 0.13f, 0.12f);
 		
@@ -383,18 +382,17 @@ public class sc_man : MonoBehaviour
 		AddCapsule(BipLForearm, new Vector3(-0.07f, 0f, -0.01f), 0.025f, 0.16f, 0);
 		AddCapsule(BipRForearm, new Vector3(-0.07f, 0f, 0.01f), 0.025f, 0.16f, 0);
 		
-		Rigidbody myBody = null;
-		myBody = bip.gameObject.AddComponent(typeof (UnityEngine.Rigidbody)) as Rigidbody;
-		myBody = BipLThigh.gameObject.AddComponent(typeof (UnityEngine.Rigidbody)) as Rigidbody;
-		myBody = BipRThigh.gameObject.AddComponent(typeof (UnityEngine.Rigidbody)) as Rigidbody;
-		myBody = BipLCalf.gameObject.AddComponent(typeof (UnityEngine.Rigidbody)) as Rigidbody;
-		myBody = BipRCalf.gameObject.AddComponent(typeof (UnityEngine.Rigidbody)) as Rigidbody;
-		myBody = BipSpine2.gameObject.AddComponent(typeof (UnityEngine.Rigidbody)) as Rigidbody;
-		myBody = BipHead.gameObject.AddComponent(typeof (UnityEngine.Rigidbody)) as Rigidbody;
-		myBody = BipLUpperArm.gameObject.AddComponent(typeof (UnityEngine.Rigidbody)) as Rigidbody;
-		myBody = BipRUpperArm.gameObject.AddComponent(typeof (UnityEngine.Rigidbody)) as Rigidbody;
-		myBody = BipLForearm.gameObject.AddComponent(typeof (UnityEngine.Rigidbody)) as Rigidbody;
-		myBody = BipRForearm.gameObject.AddComponent(typeof (UnityEngine.Rigidbody)) as Rigidbody;
+		bip.gameObject.AddComponent(typeof (UnityEngine.Rigidbody));
+		BipLThigh.gameObject.AddComponent(typeof (UnityEngine.Rigidbody));
+		BipRThigh.gameObject.AddComponent(typeof (UnityEngine.Rigidbody));
+		BipLCalf.gameObject.AddComponent(typeof (UnityEngine.Rigidbody));
+		BipRCalf.gameObject.AddComponent(typeof (UnityEngine.Rigidbody));
+		BipSpine2.gameObject.AddComponent(typeof (UnityEngine.Rigidbody));
+		BipHead.gameObject.AddComponent(typeof (UnityEngine.Rigidbody));
+		BipLUpperArm.gameObject.AddComponent(typeof (UnityEngine.Rigidbody));
+		BipRUpperArm.gameObject.AddComponent(typeof (UnityEngine.Rigidbody));
+		BipLForearm.gameObject.AddComponent(typeof (UnityEngine.Rigidbody));
+		BipRForearm.gameObject.AddComponent(typeof (UnityEngine.Rigidbody));
 		
 		CharacterJoint joint = null;
 		Vector3 axis;
