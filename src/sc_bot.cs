@@ -61,11 +61,11 @@ public class sc_bot : MonoBehaviour
 				attack_timer = 0;
 				// Attack cooldown is counted in frames, not seconds; higher p_quickly shortens it,
 				// e.g. p_quickly 40 gives a random wait of 0 to 29 frames.
-				attack_timer_max = global::UnityEngine.Random.Range(0, (100 - man_script.p_quickly) / 2);
+				attack_timer_max = UnityEngine.Random.Range(0, (100 - man_script.p_quickly) / 2);
 				can_attack = true;
 			}
 		}
-		if ((bool)enemy && enemy_man_script.health > 0)
+		if (enemy && enemy_man_script.health > 0)
 		{
 			enemy_distance = Vector3.Distance(transform.position, enemy.position);
 			enemy_angle = Quaternion.LookRotation(enemy.position - transform.position).eulerAngles;
@@ -85,19 +85,18 @@ public class sc_bot : MonoBehaviour
 				return;
 			}
 			// Turn toward the enemy only when it is within 2 units and the fighter is free to act.
-			float y = Quaternion.Slerp(transform.rotation, Quaternion.Euler(enemy_angle), 5f * Time.deltaTime).eulerAngles.y;
 			Vector3 eulerAngles = transform.eulerAngles;
-			eulerAngles.y = y;
+			eulerAngles.y = Quaternion.Slerp(transform.rotation, Quaternion.Euler(enemy_angle), 5f * Time.deltaTime).eulerAngles.y;
 			transform.eulerAngles = eulerAngles;
 			if (!weapon_script.attack && can_attack && !defence)
 			{
 				weapon_script.Attack(0, 2);
 				can_attack = false;
-				defence_random = global::UnityEngine.Random.Range(0, 5);
+				defence_random = UnityEngine.Random.Range(0, 5);
 			}
 			// Block only when the enemy is mid-swing and lies within 30 degrees of our facing;
 			// lower defence_random makes blocking likelier.
-			if (!defence && enemy_weapon_script.attack_impuls && defence_random <= man_script.p_defence && !(Mathf.Abs(enemy_angle_diff.y) >= 30f))
+			if (!defence && enemy_weapon_script.attack_impuls && defence_random <= man_script.p_defence && Mathf.Abs(enemy_angle_diff.y) < 30f)
 			{
 				defence = true;
 			}
@@ -116,7 +115,7 @@ public class sc_bot : MonoBehaviour
 					defence = false;
 					// Re-roll over a wider range (0 to 109) so that after one block a second block
 					// is less likely than right after our own attack.
-					defence_random = global::UnityEngine.Random.Range(0, 110);
+					defence_random = UnityEngine.Random.Range(0, 110);
 				}
 			}
 		}
@@ -134,25 +133,23 @@ public class sc_bot : MonoBehaviour
 			// final call.
 			Invoke("FindEnemy", 1f);
 		}
-		if ((bool)enemy && enemy_man_script.health > 0)
+		if (enemy && enemy_man_script.health > 0)
 		{
 			return false;
 		}
 		float nearest_distance = 1000f;
-		float distance = default(float);
-		Transform unit_transform = null;
 		Transform nearest = null;
 		// Fall back to the object named Player, if there is one, when no nearer living opponent
 		// lies within 1000 units.
 		GameObject player = GameObject.Find("Player");
-		if ((bool)player) nearest = player.transform;
+		if (player) nearest = player.transform;
 		for (int i = 0; i < game_script.unit.Count; i++)
 		{
-			unit_transform = game_script.unit[i];
+			Transform unit_transform = game_script.unit[i];
 			if (((sc_man)unit_transform.GetComponent(typeof(sc_man))).team != man_script.team && ((sc_man)unit_transform.GetComponent(typeof(sc_man))).health > 0)
 			{
-				distance = Vector3.Distance(this.transform.position, unit_transform.position);
-				if (!(distance >= nearest_distance))
+				float distance = Vector3.Distance(transform.position, unit_transform.position);
+				if (distance < nearest_distance)
 				{
 					nearest = unit_transform;
 					nearest_distance = distance;
@@ -160,7 +157,7 @@ public class sc_bot : MonoBehaviour
 			}
 		}
 		tempenemy = nearest;
-		if ((bool)nearest)
+		if (nearest)
 		{
 			enemy = nearest;
 			enemy_man_script = (sc_man)enemy.GetComponent(typeof(sc_man));
