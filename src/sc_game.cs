@@ -1,18 +1,21 @@
+using System.Collections.Generic;
+using UnityEngine;
+
 [System.Serializable]
-public class sc_game : UnityEngine.MonoBehaviour
+public class sc_game : MonoBehaviour
 {
     /// <summary>
     /// Template Transform used for spawning; null until assigned.
     /// </summary>
-    public UnityEngine.Transform unit_ob = null;
+    public Transform unit_ob = null;
 
-    public System.Collections.Generic.List<UnityEngine.Transform> unit = null;
+    public List<Transform> unit = null;
 
     public sc_game()
     {
         // Created in the constructor so the list is never null, even before Unity serialization or
         // Start runs.
-        unit = new System.Collections.Generic.List<UnityEngine.Transform>();
+        unit = new List<Transform>();
     }
 
     public virtual void Start()

@@ -60,40 +60,40 @@ public class sc_unit_info : MonoBehaviour {
 	public void CreateUnit(int _clan) {
 		Transform unit_ob_instance = (Transform)Instantiate(unit_ob);
 		unit_ob_instance.parent = transform;
-		sc_unit _unit = (sc_unit)((Component)unit_ob_instance).GetComponent(typeof(sc_unit));
+		sc_unit _unit = (sc_unit)unit_ob_instance.GetComponent(typeof(sc_unit));
 		// Named before being added to unit, so the search does not compare against itself.
 		GiveName(_unit);
 		unit.Add(unit_ob_instance);
-		((sc_clan)((Component)clan[_clan]).GetComponent(typeof(sc_clan))).unit.Add(unit_ob_instance);
+		((sc_clan)clan[_clan].GetComponent(typeof(sc_clan))).unit.Add(unit_ob_instance);
 	}
 	
 	public void CreateClan(string _name) {
 		Transform clan_instance = (Transform)Instantiate(clan_ob);
 		clan_instance.parent = transform;
-		sc_clan _clan = (sc_clan)((Component)clan_instance).GetComponent(typeof(sc_clan));
+		sc_clan _clan = (sc_clan)clan_instance.GetComponent(typeof(sc_clan));
 		_clan._name = _name;
 		clan.Add(clan_instance);
 	}
 	
 	/// <summary>
-	/// Gives the first name in list order not held by a registered unit. Setting i to 1000 ends the
-	/// loop. When every name is taken it falls back to unit_name[0], so duplicates appear.
+	/// Gives the first name in list order not held by a registered unit. When every name is taken it
+	/// falls back to unit_name[0], so duplicates appear.
 	/// </summary>
 	public void GiveName(sc_unit _unit_script) {
-		int num_temp = 0;
+		int name_num = 0;
 		for (int i = 0; i < unit_name.Count; i++) {
 			bool name_used = false;
 			for (int j = 0; j < unit.Count; j++) {
-				if (unit_name[i] == ((sc_unit)((Component)unit[j]).GetComponent(typeof(sc_unit))).unit.name) name_used = true;
+				if (unit_name[i] == ((sc_unit)unit[j].GetComponent(typeof(sc_unit))).unit.name) name_used = true;
 			}
 			if (!name_used)
 			{
-				num_temp = i;
-				i = 1000;
+				name_num = i;
+				break;
 			}
 		}
 		// This writes into the existing unit object, so sc_unit.unit must be set beforehand.
-		_unit_script.unit.name = unit_name[num_temp];
+		_unit_script.unit.name = unit_name[name_num];
 	}
 	
 }
