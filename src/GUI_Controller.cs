@@ -118,7 +118,6 @@ public class GUI_Controller : MonoBehaviour
 		// substitute matrix - only scale is altered from standard
 		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, scale);
 		// Your GUI code goes here, using original width and height as a guideline
-		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, scale);
 		if(!gameover && !success)
 		{
 			Attack1Button.SetActive(true);
@@ -159,7 +158,6 @@ public class GUI_Controller : MonoBehaviour
 					Time.timeScale = 0;
 					pause = true;
 					resume = false;
-					Time.timeScale = 0;
 					HZInterstitialAd.show(string.Empty);
 				}
 			}
@@ -167,7 +165,7 @@ public class GUI_Controller : MonoBehaviour
 			{
 				//Pause Interface
 				joystick.SetActive(false);
-				GUI.DrawTexture(new Rect(0,0,1024,768),Blank);
+				GUI.DrawTexture(new Rect(0,0,originalWidth,originalHeight),Blank);
 				GUI.DrawTexture(new Rect(originalWidth/2 - 269.5f,100,539,600),Pause);
 				//Main Menu Button
 				if (GUI.Button(new Rect(originalWidth/2 - 148,originalHeight/2 + 140,296,110), string.Empty, MenuButton))
@@ -207,7 +205,7 @@ public class GUI_Controller : MonoBehaviour
 			if(gameover)
 			{
 				joystick.SetActive(false);
-				GUI.DrawTexture(new Rect(0,0,1024,768),Blank);
+				GUI.DrawTexture(new Rect(0,0,originalWidth,originalHeight),Blank);
 				PlayerPrefs.SetInt("GameOver",0);
 				resume = false;
 				Time.timeScale = 0;
@@ -242,7 +240,7 @@ public class GUI_Controller : MonoBehaviour
 			if(success)
 			{
 				joystick.SetActive(false);
-				GUI.DrawTexture(new Rect(0,0,1024,768),Blank);
+				GUI.DrawTexture(new Rect(0,0,originalWidth,originalHeight),Blank);
 				PlayerPrefs.SetInt("GameOver",0);
 				
 				GUI.DrawTexture(new Rect(originalWidth/2 - 400,80,800,400),Succeed);
@@ -279,8 +277,7 @@ public class GUI_Controller : MonoBehaviour
 	/// </summary>
 	void MobileController()
 	{
-		int next = 0;
- 		next = PlayerPrefs.GetInt("Next");
+		int next = PlayerPrefs.GetInt("Next");
 		if(!gameover && !success)
   		if(PlayerPrefs.GetInt("GameOver") == 1)
         for (var i = 0; i < Input.touchCount; ++i) 

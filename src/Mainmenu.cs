@@ -43,7 +43,6 @@ public class Mainmenu : MonoBehaviour
 	
 	void OnGUI()
 	{
-		bool menu = true;
 		scale.x = Screen.width/originalWidth;// calculate hor scale
 		scale.y = Screen.height/originalHeight;// calculate vert scale
 		scale.z = 1;
@@ -52,7 +51,7 @@ public class Mainmenu : MonoBehaviour
 		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, scale);
 
 		// The menu is drawn only while menuvariable is true.
-		if(menuvariable == menu)
+		if(menuvariable)
 		{
 			GUI.DrawTexture(new Rect(0,0,1024,768),screentexture);
 			

@@ -56,7 +56,7 @@ public class Player_Health : MonoBehaviour
 				GUI.DrawTexture(new Rect(originalWidth - 360,140,enemyhealth * 2.5f,47),E_healthbar);
 				GUI.DrawTexture(new Rect(originalWidth - 380,100,380,148),E_healthbg);
 			}
-			if(enemyhealth == 100 && playerhealth <= 0 && sc_man.counter < 1 && enemyhealth == 100)
+			if(enemyhealth == 100 && playerhealth <= 0 && sc_man.counter < 1)
 			{
 				GUI.DrawTexture(new Rect(originalWidth/2 - 350,150,700,164), Perfect);	
 			}
